@@ -12,7 +12,6 @@ using System.Transactions;
 
 using MySql.Data.MySqlClient;
 using POSMySQL;
-using POSForm;
 using ClsService;
 using ClsModel;
 using POSMySQL.POSControl;

@@ -1,0 +1,7 @@
+namespace ClsService
+{
+    // The page creates it and calls nothing on it yet
+    public class RedeemPointTypeService
+    {
+    }
+}
