@@ -169,6 +169,7 @@ public partial class Redeem_addRedeemManagementPayment : System.Web.UI.Page
             pointSettingModel.PerPaymentAmount = Convert.ToDecimal(strRedeemPaymentAmount);
             pointSettingModel.InputBy = intStaffID;
             pointSettingModel.UpdateBy = Convert.ToInt32(intStaffID);
+            pointSettingModel.Activated = Convert.ToInt32(strActivated);
 
             pointSettingLst.Add(pointSettingModel);
             pointSettingService.insertRedeemPointSettingV6(db, conn, pointSettingLst);
