@@ -9,7 +9,7 @@ passed=0
 failed=0
 setsid ./run.sh > "$log" 2>&1 &
 server=$!
-trap 'kill -- -$server; wait $server; rm -f "$jar" "$log"' EXIT
+trap 'kill -- -$server; wait $server; rm -f "$jar" "$log"; mv src/Web.config{.bak,} 2>/dev/null' EXIT
 until curl -sf -o /dev/null $url; do
     kill -0 $server 2>/dev/null || { cat "$log"; echo "0 passed, 1 failed"; exit 1; }
     sleep 1
@@ -70,6 +70,13 @@ check "save after RedeemID 7 creates 8" "$(sql "SELECT RedeemID FROM RedeemPoint
 open
 check "Shop Link sends to its shops" "$(post __EVENTTARGET=linkShopLink __EVENTARGUMENT=)" \
     "302 */addRedeemManagementShopLink.aspx?type=3&id=8"
+
+sed -i.bak '/LangID\|StaffID/d' src/Web.config
+: > "$jar"
+sleep 5
+open
+post txtRedeemPoint=9 txtRedeemPaymentAmount=9 txtDescription= rdActivated=1 btnAddData=Save > /dev/null
+check "no sign-in: nothing shown or saved" "$page $(sql "$row")" '!(*value="1.00"*|*9.00*)'
 
 echo "$passed passed, $failed failed"
 [ $failed -eq 0 ]

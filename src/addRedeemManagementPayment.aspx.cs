@@ -42,8 +42,11 @@ public partial class Redeem_addRedeemManagementPayment : System.Web.UI.Page
     }
     protected void Page_Load(object sender, EventArgs e)
     {
-        Session["LangID"] = 2;
-        Session["StaffID"] = 1;
+        if (Session["LangID"] == null)
+        {
+            Session["LangID"] = System.Web.Configuration.WebConfigurationManager.AppSettings["LangID"];
+            Session["StaffID"] = System.Web.Configuration.WebConfigurationManager.AppSettings["StaffID"];
+        }
 
         lbBackMainPage.Text = "<a href='RedeemManagement.aspx'>Main Page</a>";
 
