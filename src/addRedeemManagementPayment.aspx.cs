@@ -171,7 +171,7 @@ public partial class Redeem_addRedeemManagementPayment : System.Web.UI.Page
             pointSettingModel.RedeemPoint = Convert.ToDecimal(strRedeemPoint);
             pointSettingModel.PerPaymentAmount = Convert.ToDecimal(strRedeemPaymentAmount);
             pointSettingModel.InputBy = intStaffID;
-            pointSettingModel.UpdateBy = Convert.ToInt32(intStaffID);
+            pointSettingModel.UpdateBy = intStaffID;
             pointSettingModel.Activated = Convert.ToInt32(strActivated);
 
             pointSettingLst.Add(pointSettingModel);
